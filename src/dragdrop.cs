@@ -1,0 +1,51 @@
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.EventSystems;
+
+/// <summary>
+/// Dragged UI item that snaps back to its start position when released; a drop slot reparents it or
+/// copies it before that.
+/// </summary>
+public class dragdrop :MonoBehaviour ,IBeginDragHandler,IDragHandler,IEndDragHandler {
+
+
+
+	public static GameObject itmesdrag;
+	private Vector3 starposition;
+	private Transform starparent;
+
+
+
+	public void OnBeginDrag(PointerEventData eventData) {
+
+		itmesdrag = gameObject;
+		starposition= transform.position;
+		
+		// Stops the dragged item from catching raycasts, so the slot under the pointer receives
+		// OnDrop.
+		GetComponent<CanvasGroup>().blocksRaycasts = false ;
+
+	
+	}
+	public void OnDrag (PointerEventData eventData) {
+
+		transform.position = Input.mousePosition ;
+
+	
+	}
+	public void OnEndDrag(PointerEventData eventData) {
+		
+		GetComponent<CanvasGroup>().blocksRaycasts = true ;
+
+		itmesdrag=gameObject;
+		transform.position=starposition;
+	
+
+			
+
+	}
+
+
+
+
+}
