@@ -7,7 +7,6 @@ Scenes.Frame();
 Console.WriteLine("menu: banner " + admob.Admob.Instance().bannerName + " shown");
 Press("startbutton");
 Press("LevelModbutton");
-Console.WriteLine("scene " + Application.loadedLevel + ", playMode " + PlayerPrefs.GetString("playMode") + ", " + admob.Admob.Instance().interstitialsShown + " interstitials shown");
 createfighter battle = Battle();
 GameObject image = GameObject.Find("fighter image");
 Scenes.Drag(image, battle.itmespos.transform.GetChild(0).gameObject);
@@ -37,6 +36,7 @@ Console.WriteLine("exit: quit " + Application.quit);
 static void Press(string button) {
 	Scenes.Frame();
 	GameObject.Find("Menu").SendMessage(button);
+	Console.WriteLine(button + ": scene " + Application.loadedLevel + ", playMode " + PlayerPrefs.GetString("playMode") + ", " + admob.Admob.Instance().interstitialsShown + " interstitials shown");
 }
 
 static createfighter Battle() {
