@@ -133,9 +133,11 @@ public class controle : MonoBehaviour {
 					}
 		
 	void OnTriggerEnter(Collider c){
-		// A killzon trigger kills whatever hit is left, and the object is destroyed after one
-		// second.
+		// A killzon trigger kills whatever hit is left, through dead() as a last hit would, and the
+		// object is destroyed after one second.
 		if(c.tag=="killzon"){
+			hit=0;
+			dead();
 			tag="dead";
 			an.SetBool("die",true);
 			selfcontrole=true;

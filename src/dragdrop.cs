@@ -3,8 +3,8 @@ using UnityEngine.UI;
 using UnityEngine.EventSystems;
 
 /// <summary>
-/// Dragged UI item that snaps back to its start position when released; a drop slot reparents it or
-/// copies it before that.
+/// Dragged UI item that snaps back to its start position when released, unless a drop slot has
+/// reparented it; a slot may copy it instead.
 /// </summary>
 public class dragdrop :MonoBehaviour ,IBeginDragHandler,IDragHandler,IEndDragHandler {
 
@@ -20,6 +20,7 @@ public class dragdrop :MonoBehaviour ,IBeginDragHandler,IDragHandler,IEndDragHan
 
 		itmesdrag = gameObject;
 		starposition= transform.position;
+		starparent= transform.parent;
 		
 		// Stops the dragged item from catching raycasts, so the slot under the pointer receives
 		// OnDrop.
@@ -38,6 +39,7 @@ public class dragdrop :MonoBehaviour ,IBeginDragHandler,IDragHandler,IEndDragHan
 		GetComponent<CanvasGroup>().blocksRaycasts = true ;
 
 		itmesdrag=gameObject;
+		if(transform.parent==starparent)
 		transform.position=starposition;
 	
 

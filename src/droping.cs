@@ -61,7 +61,7 @@ public class droping : MonoBehaviour,IDropHandler   {
 		} else {
 
 
-			if (dragdrop.itmesdrag.tag=="herodraged") {
+			if (tag=="herodraged") {
 				tagen="herodraged";
 			} else {
 				tagen="droped";

@@ -80,7 +80,9 @@ public class BattleTests {
 		Scenes.Frame();
 		Assert.False(copy);
 		Assert.Equal((1, 1), (slots.GetChild(0).childCount, f.itmesdroped));
-		Scenes.Drag(slots.GetChild(0).GetChild(0).gameObject, Slot(1));
+		GameObject moved = slots.GetChild(0).GetChild(0).gameObject;
+		Scenes.Drag(moved, Slot(1));
+		Assert.Equal(Slot(1).transform.position, moved.transform.position);
 		Scenes.Drag(image, Slot(0));
 		Scenes.Drag(slots.GetChild(1).GetChild(0).gameObject, Slot(0));
 		Assert.Equal((1, 1, 2), (slots.GetChild(0).childCount, slots.GetChild(1).childCount, f.itmesdroped));
@@ -98,6 +100,10 @@ public class BattleTests {
 		f.buttonnext();
 		Scenes.Frame();
 		Assert.Equal((0, 0, 1), (slots.GetChild(0).childCount, slots.GetChild(2).childCount, f.holderme.transform.childCount));
+		Slot(2).tag = "herodraged";
+		f.itmesdroped = 0;
+		Scenes.Drag(image, Slot(2));
+		Assert.Equal("herodraged", slots.GetChild(2).GetChild(0).tag);
 	}
 
 	[Fact]

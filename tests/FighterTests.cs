@@ -24,6 +24,16 @@ public class FighterTests {
 		Assert.Equal(4, blue.an.GetInteger("moving"));
 	}
 
+	// A killzon trigger dropped onto the fighter, and the frame that it enters.
+	static void KillZone(GameObject fighter) {
+		GameObject zone = new GameObject("zone") { tag = "killzon" };
+		Collider trigger = zone.AddComponent<Collider>();
+		trigger.isTrigger = true;
+		trigger.size = new Vector3(4, 4, 4);
+		zone.transform.position = fighter.transform.position;
+		Scenes.Frame();
+	}
+
 	[Fact]
 	public void AWeaponTakesOneHitAndAKillZoneKillsAtOnce() {
 		createfighter f = Battle("custom");
@@ -35,12 +45,7 @@ public class FighterTests {
 		Assert.True(red.an.GetBool("die"));
 		Scenes.Until(() => !red.gameObject, 400);
 		Assert.Equal((5f, 1), (Time.time - died, blue.hit));
-		GameObject zone = new GameObject("zone") { tag = "killzon" };
-		Collider trigger = zone.AddComponent<Collider>();
-		trigger.isTrigger = true;
-		trigger.size = new Vector3(4, 4, 4);
-		zone.transform.position = blue.transform.position;
-		Scenes.Frame();
+		KillZone(blue.gameObject);
 		died = Time.time;
 		Assert.Equal(("dead", true), (blue.tag, blue.an.GetBool("die")));
 		Scenes.Until(() => !blue.gameObject, 100);
@@ -71,8 +76,7 @@ public class FighterTests {
 		Assert.Equal(3, animator.GetInteger("moving"));
 		Scenes.Until(() => animator.GetInteger("moving") == 0, 100);
 		Assert.Equal(1f, Time.time - attacked);
-		me.GetComponent<controle>().hit = 0;
-		Scenes.Frame();
+		KillZone(me);
 		Assert.True(f.cam2.enabled && f.Joystick1.activeSelf && !f.buttonattack1.activeSelf && !f.buttonattack2.activeSelf);
 	}
 

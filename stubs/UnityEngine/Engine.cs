@@ -11,7 +11,6 @@ namespace UnityEngine {
 		static readonly List<(MonoBehaviour owner, IEnumerator routine, float since, float until)> coroutines = new();
 		static HashSet<(Collider, Collider)> touching = new();
 
-		// A fresh player: no objects, no saved settings, scene 0.
 		public static void Reset() {
 			objects.Clear();
 			timed.Clear();
@@ -57,7 +56,6 @@ namespace UnityEngine {
 				}
 		}
 
-		// The components of that kind on the objects that are live now.
 		internal static List<T> Live<T>() { return objects.Where(o => o.live).SelectMany(o => o.components.OfType<T>()).ToList(); }
 
 		internal static void Resume(MonoBehaviour owner, IEnumerator routine) {
