@@ -4,7 +4,6 @@ public class controle : MonoBehaviour {
 		public float movespeed;
 		public float rotationdamping;
 	public Animator an;
-		private float destancepplayer;
 		private float lowdestancepplayer;
 		private GameObject[] player;
 	public string tagen;
@@ -50,9 +49,7 @@ public class controle : MonoBehaviour {
 			}
 		}
 
-			destancepplayer = lowdestancepplayer;
-
-			return destancepplayer;
+			return lowdestancepplayer;
 
 	}
 	void chase(){
