@@ -135,9 +135,6 @@ public class controle : MonoBehaviour {
 		if(c.tag=="killzon"){
 			hit=0;
 			dead();
-			tag="dead";
-			an.SetBool("die",true);
-			selfcontrole=true;
 			Destroy (gameObject,1);
 		}
 	}
